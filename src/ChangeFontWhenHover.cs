@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using System;
+
+public class ChangeFontWhenHover :  MonoBehaviour
+{
+    int asd;
+
+
+    void OnMouseEnter(){
+
+        //obtener valor del indice del boton
+        Debug.Log("GOD FUCKING DAMN");
+        var nombrearreglo = gameObject.name;
+        // Substring(5) strips "Boton", so "Boton3" becomes 3, then index 2 in BotonesDeMenu.
+        var nombrearreglo2 = nombrearreglo.Substring(5);
+        Debug.Log(this.name);
+        asd = Convert.ToInt32(nombrearreglo2)-1;
+        MenuOptions.BotonesDeMenu[asd].TextStatus = 1;
+        MenuOptions.BotonesDeMenu[asd].updateFont();
+    }
+
+    void update(){
+        if (MenuOptions.BotonesDeMenu[asd].TextStatus == 1) {
+            
+        }
+    }
+
+    /// <summary>
+    /// Leaving the button resets it to the BABY font.
+    /// </summary>
+    void OnMouseExit(){
+        MenuOptions.BotonesDeMenu[asd].TextStatus = 0;
+        MenuOptions.BotonesDeMenu[asd].updateFont();
+    }
+
+
+}
