@@ -87,8 +87,8 @@ public class BusTrack : MonoBehaviour
             case Direction.FRONT:
                 if (actualCheckPoint + 1 < pathPositions.Length)
                 {
-                    gameObject.transform.position = Vector2.Lerp(pathPositions[actualCheckPoint].gameObject.transform.position, pathPositions[actualCheckPoint + 1].gameObject.transform.position, pathPercentage);
                     pathPercentage += busSpeed;
+                    gameObject.transform.position = Vector2.Lerp(pathPositions[actualCheckPoint].gameObject.transform.position, pathPositions[actualCheckPoint + 1].gameObject.transform.position, pathPercentage);
                     // On arrival the percentage resets to 0 so the next segment starts from its
                     // own beginning, and the bus stops until another key.
                     if (pathPercentage >= 1)
@@ -113,8 +113,8 @@ public class BusTrack : MonoBehaviour
             case Direction.BACK:
                 if (actualCheckPoint > 0)
                 {
-                    gameObject.transform.position = Vector2.Lerp(pathPositions[actualCheckPoint].gameObject.transform.position, pathPositions[actualCheckPoint - 1].gameObject.transform.position, pathPercentage);
                     pathPercentage += busSpeed;
+                    gameObject.transform.position = Vector2.Lerp(pathPositions[actualCheckPoint].gameObject.transform.position, pathPositions[actualCheckPoint - 1].gameObject.transform.position, pathPercentage);
                     if (pathPercentage >= 1)
                     {
                         pathPercentage = 0;
