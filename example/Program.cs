@@ -25,7 +25,7 @@ public static class Program
                     Run(words[0], words.Length > 1 ? words[1].Trim() : "");
                 }
             }
-            catch (FormatException)
+            catch (Exception e) when (e is FormatException || e is OverflowException)
             {
                 Console.WriteLine("error: can't read '" + line + "'; " + Help);
             }

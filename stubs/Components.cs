@@ -134,7 +134,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.Step;
-        public static float time => (float)Engine.now;
     }
 
     public static class Debug

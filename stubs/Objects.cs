@@ -170,7 +170,7 @@ namespace UnityEngine
             set => localRotation = parent ? Quaternion.Inverse(parent.rotation) * value : value;
         }
 
-        public Vector3 lossyScale => parent ? Vector3.Scale(parent.lossyScale, localScale) : localScale;
+        internal Vector3 lossyScale => parent ? Vector3.Scale(parent.lossyScale, localScale) : localScale;
         public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 localEulerAngles
