@@ -51,7 +51,14 @@ namespace UnityEngine
 
         internal Rigidbody attachedRigidbody => gameObject.GetComponentInParent<Rigidbody>();
         internal Vector3 center => transform.position;
-        internal Vector3 half => new Vector3(Math.Abs(transform.lossyScale.x), Math.Abs(transform.lossyScale.y), Math.Abs(transform.lossyScale.z)) * 0.5f;
+        internal Vector3 half
+        {
+            get
+            {
+                Vector3 scale = transform.lossyScale;
+                return new Vector3(Math.Abs(scale.x), Math.Abs(scale.y), Math.Abs(scale.z)) * 0.5f;
+            }
+        }
     }
 
     public class MeshCollider : Collider
