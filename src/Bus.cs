@@ -14,7 +14,7 @@ public class Bus : MonoBehaviour
     {
         // The z tilt swings between -10 and 10 degrees. counter_ grows 0.05 per frame, so a full
         // swing takes 2π / 0.05 ≈ 126 frames.
-        gameObject.transform.rotation = Quaternion.Euler(gameObject.transform.rotation.x, gameObject.transform.rotation.z, -10 * Mathf.Cos(counter_));
+        gameObject.transform.rotation = Quaternion.Euler(gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y, -10 * Mathf.Cos(counter_));
         counter_ += 0.05f;
     }
 }

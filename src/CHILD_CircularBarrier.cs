@@ -106,7 +106,7 @@ public class CHILD_CircularBarrier : MASTER_Barrier {
 				
 				// Each block is first placed on the +x radius, then swung around the parent's Y
 				// axis to its column angle.
-				block.transform.localPosition = new Vector3(width, height, 0);
+				block.transform.position = new Vector3(transform.position.x + width, height, transform.position.z);
 				//The local scales are hardcode, since our primitive cube has 2 units of edge lenght, althought this is harcoded, it can be changed easily.
 				//To fork a barrier, change this to your prefers sizes
 				block.transform.localScale = new Vector3(0.5f, blockHeight,blockWidth);

@@ -23,8 +23,12 @@ public class CharacterMovement : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        Inputs();
         ThrowCounter();
+    }
+
+    void Update()
+    {
+        Inputs();
     }
 
     void ThrowCounter()
@@ -54,6 +58,7 @@ public class CharacterMovement : MonoBehaviour
     {
         facingRight = !facingRight;
         Vector3 theScale = transform.localScale;
+        theScale.x *= -1;
         transform.localScale = theScale;
     }
 }

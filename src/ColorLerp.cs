@@ -9,8 +9,7 @@ public class ColorLerp : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Because t is Time.deltaTime, the color stays close to black: it moves only a frame's
-        // fraction toward white.
-        gameObject.GetComponent<Renderer>().material.color = Color.Lerp(Color.black, Color.white, Time.deltaTime);
+        // The color fades from black to white over a second, then back over the next.
+        gameObject.GetComponent<Renderer>().material.color = Color.Lerp(Color.black, Color.white, Mathf.PingPong(Time.time, 1));
     }
 }

@@ -162,7 +162,7 @@ public class MASTER_Barrier : MonoBehaviour {
 				GameObject theBlock = theBarrierPool[index];
 				
 				//Every time the cube gets positioned we also activated it, so it can be seen as a barrier 
-				theBlock.transform.localPosition = new Vector3(widthPoint, heightPoint, 0);
+				theBlock.transform.position = new Vector3(widthPoint, heightPoint, transform.position.z);
 				// Blocks are 0.5 deep in z.
 				theBlock.transform.localScale = new Vector3(blockWidth, blockHeight, 0.5f);
 				theBlock.SetActive(true);
@@ -212,7 +212,7 @@ public class MASTER_Barrier : MonoBehaviour {
 			for (int k = 0; k < currentBarrierSizeOnParts/2; k++)
 			{
 				//Grab a hidden block
-				int indexRandom = Random.Range(0, currentBarrierSizeOnParts -1);
+				int indexRandom = Random.Range(0, currentBarrierSizeOnParts);
 				GameObject hidden = theBarrierPool[indexRandom];
 				
 				//Hide them

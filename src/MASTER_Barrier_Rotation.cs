@@ -152,7 +152,7 @@ public class MASTER_Barrier_Rotation : MonoBehaviour {
 	{
 		//Re-uses and initilizes the KINDA PHYSICS formula from slow spinning, except this time we deccelerate the dynamic component of rotation
 		//which is compare agains the maximum rotation speed to see if it been reached
-		float iAngle = currentRotationSpeed * Mathf.Sin(interpolationAngle * Time.deltaTime);		
+		float iAngle = currentRotationSpeed * Mathf.Sin(interpolationAngle);		
 		// The step grows as the sine of the accumulated angle. Peak is entered once a step reaches
 		// 99% of currentRotationSpeed.
 		transform.Rotate(Vector3.up, iAngle * direction);
@@ -196,7 +196,7 @@ public class MASTER_Barrier_Rotation : MonoBehaviour {
 	void slowSpinning()
 	{
 		
-		float iAngle = currentRotationSpeed * Mathf.Sin(interpolationAngle * Time.deltaTime);
+		float iAngle = currentRotationSpeed * Mathf.Sin(interpolationAngle);
 		
 		transform.Rotate(Vector3.up, iAngle * direction);
 		

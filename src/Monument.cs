@@ -53,8 +53,7 @@ public class Monument : MonoBehaviour {
 		// Scaled slightly above 1 so the red overlay sits just outside the original surface
 		// instead of fighting it for depth.
 		SubMesh_.transform.localScale=new Vector3(1.005f,1.005f,1.005f);
-		// All-zero components here, not Quaternion.identity.
-		SubMesh_.transform.localRotation=new Quaternion(0,0,0,0);
+		SubMesh_.transform.localRotation=Quaternion.identity;
 		redDamage_=SubMesh_;
 	}
 	

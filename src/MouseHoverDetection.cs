@@ -10,7 +10,12 @@ public class MouseHoverDetection : MonoBehaviour {
     int lvl = 0;
 
 
-    Camera SceneCamera = Camera.main;
+    Camera SceneCamera;
+
+    void Start(){
+        SceneCamera = Camera.main;
+    }
+
     //detectar cuando uno da click en el boton
     void OnMouseOver(){
         

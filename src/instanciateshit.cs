@@ -5,15 +5,14 @@ public class instanciateshit : MonoBehaviour {
 	public GameObject something;
 	void Start()
 	{
-		Reset();
+		Spawn();
 	}
 	
 	
 	/// <summary>
-	/// Reset is also the name Unity calls in the editor when the component is reset, so an instance
-	/// may be created then too.
+	/// Makes one copy of something at the origin.
 	/// </summary>
-	void Reset()
+	void Spawn()
 	{
 		Instantiate(something, Vector3.zero, Quaternion.identity);
 	}

@@ -106,8 +106,20 @@ namespace UnityEngine
     {
         public float fieldOfView = 60;
 
-        public static Camera main => Engine.Objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
-            .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
+        /// <summary>Null, with an error logged, while a component is made: a field initializer may not look it up.</summary>
+        public static Camera main
+        {
+            get
+            {
+                if (Engine.constructing)
+                {
+                    Debug.Log("Camera.main can't be read while a component is made; read it in Awake or Start.");
+                    return null;
+                }
+                return Engine.Objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
+                    .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
+            }
+        }
 
         /// <summary>The ray through a screen pixel, reaching depth 1 along the camera's forward axis.</summary>
         internal Vector3 Ray(float x, float y)
@@ -140,7 +152,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime => Engine.Step;
+        public static float deltaTime => Engine.fixedStep ? Engine.Step : Engine.FrameTime;
+        public static float time => (float)Engine.now;
     }
 
     public static class Debug

@@ -74,7 +74,10 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            var component = Attach(new T());
+            Engine.constructing = true;
+            var made = new T();
+            Engine.constructing = false;
+            var component = Attach(made);
             // TextMesh needs a MeshRenderer, as its RequireComponent makes Unity add one.
             if (component is TextMesh && !GetComponent<MeshRenderer>())
             {
@@ -172,6 +175,7 @@ namespace UnityEngine
 
         internal Vector3 lossyScale => parent ? Vector3.Scale(parent.lossyScale, localScale) : localScale;
         public Vector3 forward => rotation * Vector3.forward;
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
         public Vector3 localEulerAngles
         {

@@ -59,9 +59,9 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        internal float x, y, z, w;
 
-        public Quaternion(float x, float y, float z, float w)
+        internal Quaternion(float x, float y, float z, float w)
         {
             this.x = x;
             this.y = y;
@@ -129,6 +129,9 @@ namespace UnityEngine
         public static float Sin(float f) => MathF.Sin(f);
         public static float Cos(float f) => MathF.Cos(f);
         internal static float Clamp01(float t) => Math.Clamp(t, 0, 1);
+
+        /// <summary>Goes from 0 up to length and back down as t grows, for t from 0.</summary>
+        public static float PingPong(float t, float length) => length - Math.Abs(t % (2 * length) - length);
 
         public static float LerpAngle(float a, float b, float t)
         {

@@ -28,6 +28,12 @@ public class BarrierTests : Play
             Assert.InRange(pool.Take(9).Count(block => !block.activeSelf), 1, 4);
             Assert.All(pool.Skip(9), block => Assert.False(block.activeSelf));
         }
+
+        // Away from the origin, the blocks still lie between the limits.
+        Engine.Load("Scenes/Level0");
+        Find("Barrier").transform.position = new Vector3(1, 2, 0);
+        Engine.Frame();
+        Near(new Vector3(-1.75f, 1, 0), Blocks(Find("Barrier").transform)[0].transform.position);
     }
 
     [Theory]
@@ -69,21 +75,29 @@ public class BarrierTests : Play
         Assert.Equal(0, Signed(first.rotation.eulerAngles.y), 3);
         Engine.Frame(200);
         Assert.NotEqual(0, Signed(first.rotation.eulerAngles.y), 3);
+
+        // Raised, the ring still lays its top row under its top limit.
+        Engine.Load("Scenes/Level0");
+        Find("Ring").transform.position += Vector3.up;
+        Engine.Frame();
+        Assert.Equal(-0.25f, Blocks(Find("Pivot 0").transform)[0].transform.position.y, 3);
     }
 
     [Fact]
-    public void A_spin_ends_in_a_stop_and_the_next_spin_turns_the_other_way()
+    public void A_spin_speeds_up_within_a_second_or_so_ends_in_a_stop_and_the_next_spin_turns_the_other_way()
     {
         Start("Scenes/Bus");
         var pivot = new GameObject("Pivot").AddComponent<MASTER_Barrier_Rotation>().transform;
         var spins = new List<int>();
-        int still = 0;
-        float last = 0;
+        int still = 0, rising = 0;
+        float last = 0, lastStep = 0;
         for (int frame = 0; frame < 12000 && spins.Count < 3; frame++)
         {
             Engine.Frame();
             float step = Signed(pivot.rotation.eulerAngles.y - last);
             last = pivot.rotation.eulerAngles.y;
+            bool faster = System.Math.Abs(step) > System.Math.Abs(lastStep) + 1e-4f;
+            lastStep = step;
             if (System.Math.Abs(step) < 1e-4f)
             {
                 still++;
@@ -93,6 +107,12 @@ public class BarrierTests : Play
             {
                 Assert.InRange(still, 100, 110);
                 spins.Add(System.Math.Sign(step));
+                rising = 0;
+            }
+            // The step's sine reaches 0.99 at 1.43 rad, which takes at most 1.43 / 1.5 s.
+            if (faster)
+            {
+                Assert.InRange(++rising, 1, 60);
             }
             Assert.Equal(spins.Last(), System.Math.Sign(step));
             still = 0;

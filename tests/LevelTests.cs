@@ -34,15 +34,21 @@ public class LevelTests : Play
         Engine.Frame(10);
         Near(start + player.transform.forward * (weapon.projectileSpeed * 10 * Time.deltaTime), ball.position);
 
-        Engine.Frame(30);
+        Engine.Frame(31);
         Assert.False(animator.GetBool("isThrowing"));
         Assert.Null(HeldBall(player));
-        Engine.Frame(60);
+        Engine.Frame(59);
         Assert.NotNull(HeldBall(player));
         Engine.Frame(148);
         Assert.True(ball);
         Engine.Frame(2);
         Assert.False(ball);
+
+        // At 100 frames a second every other frame runs no physics step; a click on one still throws.
+        Engine.FrameTime = Engine.Step / 2;
+        Engine.Frame(60);
+        Click(X, TopY);
+        Assert.True(animator.GetBool("isThrowing"));
     }
 
     [Fact]
@@ -137,25 +143,26 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void The_flag_swings_the_lava_dims_to_near_black_and_a_self_destruct_waits_its_timer()
+    public void The_flag_swings_the_lava_fades_between_black_and_white_and_a_self_destruct_waits_its_timer()
     {
         Start("Scenes/Level0");
         var flag = Find("Flag").GetComponent<LerpRotation>();
-        float low = 0, high = 0;
+        var lava = Assert.Single(Engine.Objects, g => g.name == "Lava(Clone)");
+        Near(Vector3.zero, lava.transform.position);
+        float low = 0, high = 0, dark = 1, bright = 0;
         for (int i = 0; i < 100; i++)
         {
             float z = Signed(flag.transform.localEulerAngles.z);
             low = System.Math.Min(low, z);
             high = System.Math.Max(high, z);
             Engine.Frame();
+            dark = System.Math.Min(dark, lava.GetComponent<Renderer>().material.color.r);
+            bright = System.Math.Max(bright, lava.GetComponent<Renderer>().material.color.r);
         }
         Assert.Equal(flag.minAngle, low, 2);
         Assert.Equal(flag.maxAngle, high, 2);
-
-        var lava = Assert.Single(Engine.Objects, g => g.name == "Lava(Clone)");
-        Near(Vector3.zero, lava.transform.position);
-        Color color = lava.GetComponent<Renderer>().material.color;
-        Assert.Equal(Time.deltaTime, color.r, 4);
+        Assert.InRange(dark, 0, 0.05f);
+        Assert.InRange(bright, 0.95f, 1);
 
         lava.AddComponent<SCRIPT_SelfDestruct>();
         Engine.Frame(250);

@@ -12,6 +12,7 @@ public abstract class Play
     {
         VALORES.boton = 0;
         Engine.MoveMouse(0, 0);
+        Engine.FrameTime = Engine.Step;
         Scenes.Register();
     }
 
