@@ -46,7 +46,6 @@ public class LevelTests : Play
 
         // At 100 frames a second every other frame runs no physics step; a click on one still throws.
         Engine.FrameTime = Engine.Step / 2;
-        Engine.Frame(60);
         Click(X, TopY);
         Assert.True(animator.GetBool("isThrowing"));
     }
