@@ -59,20 +59,11 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        internal float x, y, z, w;
+        internal readonly Num.Quaternion N;
 
-        internal Quaternion(float x, float y, float z, float w)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
+        internal Quaternion(Num.Quaternion q) => N = q;
 
-        internal Quaternion(Num.Quaternion q) : this(q.X, q.Y, q.Z, q.W) { }
-        internal Num.Quaternion N => new Num.Quaternion(x, y, z, w);
-
-        public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+        public static Quaternion identity => new Quaternion(Num.Quaternion.Identity);
 
         /// <summary>Unity's order: z first, then x, then y.</summary>
         public static Quaternion Euler(float x, float y, float z) =>
