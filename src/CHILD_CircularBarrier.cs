@@ -77,11 +77,11 @@ public class CHILD_CircularBarrier : MASTER_Barrier {
 		//Circunference is 2* pi * radius.
 		float circunference = (2 * Mathf.PI) * barrierRadiousLimit;
 		//This helps us calculate the circunference with blocks and it's separation, we substract every separation for the total amount of blocks, then we divide it in equal parts between the blocks. 
-		float blockWidth = (circunference - horizontalBlockSeparation * (currentWidthInBlocks - 1)) / (float)currentWidthInBlocks;
+		float blockWidth = (circunference - horizontalBlockSeparation * (currentWidthInBlocks - 1)) / currentWidthInBlocks;
 		
 		
 		//Height calculation is the same as in a linear one, account for separation and divide remainder in equal height parts
-		float blockHeight = (levelHeight - verticalBlockSeparation * (currentHeightInBlocks - 1)) / (float)currentHeightInBlocks;
+		float blockHeight = (levelHeight - verticalBlockSeparation * (currentHeightInBlocks - 1)) / currentHeightInBlocks;
 		
 		//Create a new rotation angle variable, this will be incremented in each row, so every row (step of height) starts where last one stopped at adiing rotationStep each time.
 		float newRotationAngle = 0; 

@@ -86,7 +86,7 @@ public class ITEM_Weapon : MonoBehaviour {
 	void createProjectile()
 	{
 		//Create a runtime clone and place it for reloading purposes                  
-        LiveAmmo = Instantiate(projectile, Vector3.zero, Quaternion.identity) as GameObject;
+        LiveAmmo = Instantiate(projectile, Vector3.zero, Quaternion.identity);
 
         //Freeze all movement until it is thrown
         LiveAmmo.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;        

@@ -105,7 +105,7 @@ public class MASTER_Barrier : MonoBehaviour {
 		for (int i = 0; i < maxPoolSize; i++) {
 			//This cube is a reference only.
 			//Instantiating it means that we creating it with the secified basic type in the scene.
-			GameObject cube = Instantiate(blockPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject cube = Instantiate(blockPrefab, Vector3.zero, Quaternion.identity);
 			
 			//Make it child of the barrier itself, so we dont't have to check if the object is destroyed.
 			cube.transform.parent = gameObject.transform;
@@ -140,7 +140,7 @@ public class MASTER_Barrier : MonoBehaviour {
 		float blockWidth = (limitsDistance.x - horizontalBlockSeparation * (currentWidthInBlocks - 1)) / currentWidthInBlocks;
 		
 		//Initial height for cubes is declared here since this is the same everytime.
-		float blockHeight = (limitsDistance.y - verticalBlockSeparation * (currentHeightInBlocks - 1)) / (float)currentHeightInBlocks;
+		float blockHeight = (limitsDistance.y - verticalBlockSeparation * (currentHeightInBlocks - 1)) / currentHeightInBlocks;
 		
 		//The height point starts down by half of the block and his height plus vertical separation.
 		float heightPoint = rightLimit.position.y - (blockHeight * 0.5f);
