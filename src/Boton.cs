@@ -73,14 +73,12 @@ public class Boton: MonoBehaviour {
     public void updateFont(){
         if (TextStatus == 0) {
             TextDisplay.GetComponent<TextMesh>().font = GameObject.FindGameObjectWithTag("fuente").GetComponent<CARGACHACA>().BABY;
-            var myRenderer = TextDisplay.GetComponent<Renderer>();
-            myRenderer.sharedMaterial = TextDisplay.GetComponent<TextMesh>().font.material;
+            TextDisplay.GetComponent<Renderer>().sharedMaterial = TextDisplay.GetComponent<TextMesh>().font.material;
 
 
         } else{
             TextDisplay.GetComponent<TextMesh>().font = GameObject.FindGameObjectWithTag("fuente").GetComponent<CARGACHACA>().MEH;
-            var myRenderer = TextDisplay.GetComponent<Renderer>();
-            myRenderer.sharedMaterial = TextDisplay.GetComponent<TextMesh>().font.material;
+            TextDisplay.GetComponent<Renderer>().sharedMaterial = TextDisplay.GetComponent<TextMesh>().font.material;
         }
 
 

@@ -11,11 +11,9 @@ public class ChangeFontWhenHover :  MonoBehaviour
 
         //obtener valor del indice del boton
         Debug.Log("GOD FUCKING DAMN");
-        var nombrearreglo = gameObject.name;
-        // Substring(5) strips "Boton", so "Boton3" becomes 3, then index 2 in BotonesDeMenu.
-        var nombrearreglo2 = nombrearreglo.Substring(5);
         Debug.Log(this.name);
-        asd = Convert.ToInt32(nombrearreglo2)-1;
+        // Substring(5) strips "Boton", so "Boton3" becomes 3, then index 2 in BotonesDeMenu.
+        asd = Convert.ToInt32(gameObject.name.Substring(5))-1;
         MenuOptions.BotonesDeMenu[asd].TextStatus = 1;
         MenuOptions.BotonesDeMenu[asd].updateFont();
     }

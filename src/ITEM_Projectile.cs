@@ -18,8 +18,7 @@ public class ITEM_Projectile : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider Other)
 	{		
-		Rigidbody ourRigidbody = GetComponent<Rigidbody>();
-		Destroy(ourRigidbody);
+		Destroy(GetComponent<Rigidbody>());
 		transform.parent = Other.gameObject.transform;
 		gameObject.AddComponent<SCRIPT_SelfDestruct>();
 

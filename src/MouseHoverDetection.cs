@@ -23,10 +23,8 @@ public class MouseHoverDetection : MonoBehaviour {
             ActivateMovement = true;
 
             //buscar el id del boton:
-            var nombrearreglo = gameObject.name;
-            var nombrearreglo2 = nombrearreglo.Substring(5);          
             // The id comes from the "BotonN" name: 1 starts the level, 2 shows credits, 3 quits.
-            int result = Convert.ToInt32(nombrearreglo2);
+            int result = Convert.ToInt32(gameObject.name.Substring(5));
  
             //Comparar resultado
             switch (result){
@@ -65,16 +63,14 @@ public class MouseHoverDetection : MonoBehaviour {
             else if (credits == true){
                 if(Input.GetKeyDown(KeyCode.Escape)){
                     Camera.main.gameObject.GetComponent<LerpCamera>().enabled = false;
-                   var newone = GameObject.FindObjectsOfType<GameObject>();
-                    foreach (var obj in newone){
+                    foreach (var obj in GameObject.FindObjectsOfType<GameObject>()){
                         GameObject.Destroy(obj);
                     }
                     Application.Quit();
                 }
                  }
         }else if (ActivateMovement == true){
-            float YPOS = SceneCamera.transform.position.z + 0.15f;
-            SceneCamera.transform.position = new Vector3(SceneCamera.transform.position.x, SceneCamera.transform.position.y, YPOS);
+            SceneCamera.transform.position = new Vector3(SceneCamera.transform.position.x, SceneCamera.transform.position.y, SceneCamera.transform.position.z + 0.15f);
         }
         }
 }
