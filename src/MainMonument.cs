@@ -8,7 +8,7 @@ public class MainMonument : MonoBehaviour
     void Update()
     {
         // The monument turns 3 degrees per frame around Y.
-        gameObject.transform.Rotate(new Vector3(0,1,0)*3);
+        gameObject.transform.Rotate(Vector3.up*3);
         if(CheckForChilds() == false)
         {
             SceneManager.LoadScene("Scenes/Bus");

@@ -49,7 +49,7 @@ public class Monument : MonoBehaviour {
 		SubMesh_.GetComponent<MeshCollider>().convex=true;
 		SubMesh_.GetComponent<MeshCollider>().sharedMesh=gameObject.GetComponent<MeshFilter>().mesh;
 
-		SubMesh_.transform.localPosition=new Vector3(0,0,0);
+		SubMesh_.transform.localPosition=Vector3.zero;
 		// Scaled slightly above 1 so the red overlay sits just outside the original surface
 		// instead of fighting it for depth.
 		SubMesh_.transform.localScale=new Vector3(1.005f,1.005f,1.005f);
