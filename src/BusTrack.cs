@@ -24,7 +24,7 @@ public class BusTrack : MonoBehaviour
     private int actualLevel_;
 
     private bool advance_;
-    Direction d_;
+    Direction direction_;
 
     private void Start()
     {
@@ -39,14 +39,14 @@ public class BusTrack : MonoBehaviour
     void Update()
     {
         EnterLevel();
-        Inputs();
+        KeepMoving();
     }
 
-    private void Inputs()
+    private void KeepMoving()
     {
         if (advance_)
         {
-            AdvanceToNextCheckPoint(d_);
+            AdvanceToNextCheckPoint(direction_);
         }        
     }
 
@@ -129,7 +129,7 @@ public class BusTrack : MonoBehaviour
     }
 
     /// <summary>
-    /// Keys are read from GUI KeyDown events here. The parameterless Inputs only carries on a move
+    /// Keys are read from GUI KeyDown events here. KeepMoving only carries on a move
     /// that has already started.
     /// </summary>
     void OnGUI()
@@ -151,7 +151,7 @@ public class BusTrack : MonoBehaviour
             {
                 if (actualCheckPoint > 0)
                 {
-                    d_ = Direction.BACK;
+                    direction_ = Direction.BACK;
                     Advance();
                 }
                 
@@ -160,7 +160,7 @@ public class BusTrack : MonoBehaviour
             {
                 if (actualCheckPoint < pathPositions.Length - 1)
                 {
-                    d_ = Direction.FRONT;
+                    direction_ = Direction.FRONT;
                     Advance();
                 }
             }

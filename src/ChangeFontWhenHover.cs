@@ -4,7 +4,7 @@ using System;
 
 public class ChangeFontWhenHover :  MonoBehaviour
 {
-    int asd;
+    int buttonIndex;
 
 
     void OnMouseEnter(){
@@ -13,13 +13,13 @@ public class ChangeFontWhenHover :  MonoBehaviour
         Debug.Log("GOD FUCKING DAMN");
         Debug.Log(this.name);
         // Substring(5) strips "Boton", so "Boton3" becomes 3, then index 2 in BotonesDeMenu.
-        asd = Convert.ToInt32(gameObject.name.Substring(5))-1;
-        MenuOptions.BotonesDeMenu[asd].TextStatus = 1;
-        MenuOptions.BotonesDeMenu[asd].updateFont();
+        buttonIndex = Convert.ToInt32(gameObject.name.Substring(5))-1;
+        MenuOptions.BotonesDeMenu[buttonIndex].TextStatus = 1;
+        MenuOptions.BotonesDeMenu[buttonIndex].updateFont();
     }
 
     void update(){
-        if (MenuOptions.BotonesDeMenu[asd].TextStatus == 1) {
+        if (MenuOptions.BotonesDeMenu[buttonIndex].TextStatus == 1) {
             
         }
     }
@@ -28,8 +28,8 @@ public class ChangeFontWhenHover :  MonoBehaviour
     /// Leaving the button resets it to the BABY font.
     /// </summary>
     void OnMouseExit(){
-        MenuOptions.BotonesDeMenu[asd].TextStatus = 0;
-        MenuOptions.BotonesDeMenu[asd].updateFont();
+        MenuOptions.BotonesDeMenu[buttonIndex].TextStatus = 0;
+        MenuOptions.BotonesDeMenu[buttonIndex].updateFont();
     }
 
 

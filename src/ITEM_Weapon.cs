@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// </summary>
 public class ITEM_Weapon : MonoBehaviour {
     public GameObject projectile; //Make the projectile any prefab we want
-    GameObject newObj;
+    GameObject mouseMarker;
     public Transform destination;
     GameObject LiveAmmo;
 
@@ -39,8 +39,8 @@ public class ITEM_Weapon : MonoBehaviour {
 
     private void Awake()
     {
-        // newObj is a marker placed at the mouse's world point every frame.
-        newObj = new GameObject();
+        // mouseMarker is placed at the mouse's world point every frame.
+        mouseMarker = new GameObject();
         createProjectile();
     }
 
@@ -61,7 +61,7 @@ public class ITEM_Weapon : MonoBehaviour {
 
 		//LookAt looks at target, rotates towards that target
 		transform.LookAt(mousepos);
-        newObj.transform.position = mousepos;
+        mouseMarker.transform.position = mousepos;
 	}// END MOVE ITEM
 	
 	void checkInput()

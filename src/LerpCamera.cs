@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LerpCamera : MonoBehaviour {
 
-    float lerpington;
+    float lerpFactor;
 
     public float start = 1.95f;
     public float stop = -16.9f;

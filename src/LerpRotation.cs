@@ -5,7 +5,7 @@ public class LerpRotation : MonoBehaviour
     public float minAngle;
     public float maxAngle;
 
-    private float lerpington;
+    private float lerpFactor;
     private int direction = 1;
 
 
@@ -16,22 +16,22 @@ public class LerpRotation : MonoBehaviour
 
     void Update()
     {
-        float angle = Mathf.LerpAngle(minAngle, maxAngle, lerpington);
+        float angle = Mathf.LerpAngle(minAngle, maxAngle, lerpFactor);
         transform.localEulerAngles = new Vector3(0, 0, angle);
 
         // At 1.5 per second, one sweep between the angles takes about 0.67 seconds.
-        lerpington += 1.5f * direction * Time.deltaTime;
+        lerpFactor += 1.5f * direction * Time.deltaTime;
 
         // Clamping keeps the factor within 0 to 1 at each turn.
-        if (lerpington > 1f)
+        if (lerpFactor > 1f)
         {
             direction = -direction;
-            lerpington = 1f;
+            lerpFactor = 1f;
         }
-        else if (lerpington < 0f)
+        else if (lerpFactor < 0f)
         {
             direction = -direction;
-            lerpington = 0f;
+            lerpFactor = 0f;
         }
 
     }

@@ -4,7 +4,7 @@ public class MoveBus : MonoBehaviour
 {
     public Transform Apoint, bpoint;
 
-    float speed = 0;
+    float lerpFactor = 0;
     int direction = 1;
 
     void Start()
@@ -14,21 +14,21 @@ public class MoveBus : MonoBehaviour
 
     void Update()
     {
-        transform.position = Vector3.Lerp(Apoint.position, bpoint.position, speed);
+        transform.position = Vector3.Lerp(Apoint.position, bpoint.position, lerpFactor);
 
         // At 0.8 per second, one trip between the points takes 1.25 seconds.
-        speed += direction * 0.8f * Time.deltaTime;
+        lerpFactor += direction * 0.8f * Time.deltaTime;
 
-        if (speed >= 1)
+        if (lerpFactor >= 1)
         {
             direction = -direction;
-            speed = 1f;
+            lerpFactor = 1f;
         }
 
-        if (speed <= 0)
+        if (lerpFactor <= 0)
         {
             direction = -direction;
-            speed = 0f;
+            lerpFactor = 0f;
         }
     }
 }
