@@ -56,7 +56,7 @@ public class CHILD_CircularBarrier : MASTER_Barrier {
 	/// rotationStep = 120 degrees.
 	/// </summary>
 	public override void setupBarrier (){
-		//Now is where the real, specific logic to CreateCirularBarrier starts.
+		//Now is where the real, specific logic to setupBarrier starts.
 		
 		//Set height. It's difference between left and right limits.
 		//There shouldn't be any change in height if we not make a diferent scene.

@@ -72,7 +72,7 @@ public class MASTER_Barrier : MonoBehaviour {
 		//Setup 1: Create pool of cubes
 		poolCubes();
 		
-		//Setup 1.5: Create rotation pivots, they are optional, and must be set in child, but in any of them, this is the order of execute, this step (if present) is after blockCubes and before init barrier
+		//Setup 1.5: Create rotation pivots, they are optional, and must be set in child, but in any of them, this is the order of execute, this step (if present) is after poolCubes and before setupBarrier
 		//If the barrier needs a rotation structure, we must initialize that rotation structures here.
 		poolPivots();
 		
@@ -95,7 +95,7 @@ public class MASTER_Barrier : MonoBehaviour {
 		//The pool is like a set of cubes needed by combination of methods of minimum width to max width. we create a pool that supports all cases, but we are activating just the needed combination
 		theBarrierPool = new List<GameObject>();
 		
-		//This list is the same size as the barrier theBarrierPoole, but it is use for hidden cubes using weird math travelsal.
+		//This list is the same size as the barrier pool, but it is use for hidden cubes using weird math travelsal.
 		hiddenBlocks = new List<GameObject>();
 		
 		//The size of the pool has to be the same as the max amount of blocks created by calculating width and height max.
@@ -197,10 +197,10 @@ public class MASTER_Barrier : MonoBehaviour {
 			
 			//We want to recreate the whole barrier while making holes in it
 			//We do this by at first taking a percentage of the blocks that comprise the barrier and deactivate them in random ways
-			//hence the reason that we need the element "free blocks" it works as a some kind of tag list that the blocks will follow in next iteration.
+			//hence the reason that we need the element "hiddenBlocks" it works as a some kind of tag list that the blocks will follow in next iteration.
 			foreach(var theblock in hiddenBlocks)
 			{
-				//Just to be sure that no garbage is going in the new block method, we return the previous block construct in the free blocks method to a correct position.
+				//Just to be sure that no garbage is going in the new block method, we return the previous block construct in hiddenBlocks to a correct position.
 				theblock.SetActive(true);	
 			}
 			//Now that we are free of obligations from last method, we iterate again the barrier to hide another block
@@ -222,7 +222,7 @@ public class MASTER_Barrier : MonoBehaviour {
 				hiddenBlocks.Add(hidden);
 			}
 			
-			//Now that we know what blocks are going to be hidden, we remove them and add them to the free block liste
+			//Now that we know what blocks are going to be hidden, we remove them and add them to hiddenBlocks
 			switchBlocks = false;
 			
 			//We won't to place a cd for the barrer before hanging a new state.
