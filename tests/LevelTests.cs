@@ -155,8 +155,9 @@ public class LevelTests : Play
             low = System.Math.Min(low, z);
             high = System.Math.Max(high, z);
             Engine.Frame();
-            dark = System.Math.Min(dark, lava.GetComponent<Renderer>().material.color.r);
-            bright = System.Math.Max(bright, lava.GetComponent<Renderer>().material.color.r);
+            float red = lava.GetComponent<Renderer>().material.color.r;
+            dark = System.Math.Min(dark, red);
+            bright = System.Math.Max(bright, red);
         }
         Assert.Equal(flag.minAngle, low, 2);
         Assert.Equal(flag.maxAngle, high, 2);
